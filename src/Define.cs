@@ -69,3 +69,9 @@ public enum hitinfoid
     box_claim,
     ship_click
 }
+
+public enum MenuUIState
+{
+    mainui,
+    exitui,
+}

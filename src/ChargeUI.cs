@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChargeUI : MonoBehaviour
+{
+    public void setAdfree()
+    {
+        Platform.SetAdsFree();
+    }
+}

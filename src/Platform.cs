@@ -112,7 +112,6 @@ public class Platform : MonoBehaviour
                 if (_instance == null)
                 {
                     _instance = new GameObject("Platform").AddComponent<Platform>();
-                    _instance.Awake();
                     DontDestroyOnLoad(_instance.gameObject);
                 }
             }
@@ -136,7 +135,6 @@ public class Platform : MonoBehaviour
 		}
 		GameObject singleton_managers = new GameObject("Singletons");
 		singleton_managers.AddComponent<ZALDATO.GalriTraUtils>();
-		(Instantiate(singleton_managers) as GameObject).name = "Singletons";		
 		Init ();
         CreateBilling();
 	}
@@ -207,7 +205,7 @@ public class Platform : MonoBehaviour
     }
     public void  UnityAdsReadyBack()
     {
-         if( MenuUIController.instance != null && MenuUIController.instance.upgradeui != null)
+         if( MenuUIController.instance != null && MenuUIController.instance.uplineui != null)
             {		
 	               MenuUIController.instance.uplineui.ShowAdsBtn();		
 	            }
@@ -478,6 +476,7 @@ public class Platform : MonoBehaviour
         tex.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
         tex.Apply();
         byte[] bytes = tex.EncodeToPNG();
+        Destroy(tex);
         string path = Application.persistentDataPath + "/" + DateTime.Now.ToFileTime().ToString() + ".png";
         IO.File.WriteAllBytes(path, bytes);
 

@@ -31,20 +31,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            GameObject go = (GameObject)obj;
-            go.Send("OnDisable");
-            live.RemoveAll(o => o == go || (o as Component)?.gameObject == go);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            GameObject go = (GameObject)original;
-            GameObject copy = new GameObject(go.name + "(Clone)");
-            foreach (Component component in go.components)
-            {
-                copy.AddComponent(component.GetType());
-            }
-            return copy;
+            (obj as GameObject)?.Send("OnDisable");
+            live.RemoveAll(o => o == obj || (o as Component)?.gameObject == obj);
         }
 
         internal static bool IsLive(Object obj)
@@ -249,7 +237,7 @@ namespace UnityEngine
     {
     }
 
-    public class Texture2D
+    public class Texture2D : Object
     {
         private readonly int width, height;
         private readonly byte[] pixels;

@@ -55,12 +55,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        internal Component AddComponent(Type type)
-        {
-            Component component = (Component)Activator.CreateInstance(type);
+            T component = Activator.CreateInstance<T>();
             component.gameObject = this;
             components.Add(component);
             Send(component, "Awake");

@@ -5,7 +5,6 @@ public class MenuUIController : MonoBehaviour
     public static MenuUIController instance;
     public ChargeUI chargeui;
     public ExitUI exitui;
-    public GameObject upgradeui;
     public UplineUI uplineui;
     public int adreward = 500;
 
@@ -15,8 +14,7 @@ public class MenuUIController : MonoBehaviour
         //no scene holds the screens here, so the menu makes them
         chargeui = gameObject.AddComponent<ChargeUI>();
         exitui = gameObject.AddComponent<ExitUI>();
-        upgradeui = new GameObject("upgradeui");
-        uplineui = upgradeui.AddComponent<UplineUI>();
+        uplineui = new GameObject("uplineui").AddComponent<UplineUI>();
     }
 
     public void enable_adreward()
